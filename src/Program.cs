@@ -1,0 +1,58 @@
+using webApiGateway.Objects;
+
+/// <summary>
+/// Startup wiring for the gateway: MVC controllers, Swagger and a single CORS policy for the front
+/// end.
+/// </summary>
+internal class Program
+{
+    private static void Main(string[] args)
+    {
+        var builder1 = WebApplication.CreateBuilder(args);
+    #region ConfigureServices
+        builder1.Services.AddControllers();
+        builder1.Services.AddEndpointsApiExplorer();
+        builder1.Services.AddSwaggerGen();
+        
+        // Reads appsettings.json directly from the working directory, separately from the host
+        // configuration.
+        var builder = new ConfigurationBuilder()
+            .AddJsonFile("appsettings.json");
+        var config = builder.Build();
+        string guiUrl = config.GetValue<string>("EndpointUrls:GUI");
+        
+        builder1.Services.AddCors(options =>
+        {
+            options.AddPolicy("GUI", builder =>
+            {
+                // Only the configured GUI origin is allowed, but with any header and any method.
+                builder.WithOrigins(guiUrl)
+                    .AllowAnyHeader()
+                    .AllowAnyMethod();
+            });
+        });
+        
+        var app = builder1.Build();
+    #endregion
+    #region Configure
+
+        // Swagger endpoints and the Swagger UI exist only in the Development environment.
+        if (app.Environment.IsDevelopment())
+        {
+            app.UseSwagger();
+            app.UseSwaggerUI();
+        }
+
+        app.UseHttpsRedirection();
+
+        app.UseAuthorization();
+
+        app.MapControllers();
+        
+        app.UseCors("GUI");
+        
+        app.Run();
+
+    #endregion
+    }
+}
