@@ -1,4 +1,5 @@
 using System.Text;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -6,19 +7,70 @@ using Xunit;
 namespace webApiGateway.Tests;
 
 /// <summary>
-/// Hosts the gateway's own Program in the Development environment.
+/// Starts the downstream stand-ins at their URLs and hosts the gateway's own Program (in the
+/// Development environment) beside them.
 /// </summary>
-public class Hosts : IDisposable
+public class Hosts : IAsyncLifetime
 {
+    private readonly WebApplication stubs = Stubs.Services.Create([]);
     private readonly WebApplicationFactory<Program> gateway = new();
 
     public HttpClient Client => gateway.CreateClient();
 
-    public void Dispose() => gateway.Dispose();
+    public Task InitializeAsync() => stubs.StartAsync();
+
+    public async Task DisposeAsync()
+    {
+        await gateway.DisposeAsync();
+        await stubs.DisposeAsync();
+    }
 }
 
+// One class, so the requests that set the process-wide GuiInput.Input never run in parallel.
 public class GatewayTests(Hosts hosts) : IClassFixture<Hosts>
 {
+    private const string TwoSources = """
+        [{"name": "fw01", "type": "firewall", "additionalInfo": ""},
+         {"name": "dc01", "type": "windows", "additionalInfo": ""}]
+        """;
+
+    private async Task<JToken> PostWag(string framework)
+    {
+        var body = $$"""{"framework": "{{framework}}", "logSources": {{TwoSources}}}""";
+        var response = await hosts.Client.PostAsync("/wag", new StringContent(body, Encoding.UTF8, "application/json"));
+        response.EnsureSuccessStatusCode();
+        return JObject.Parse(await response.Content.ReadAsStringAsync())["Results"]!;
+    }
+
+    private static IEnumerable<string> Names(JToken results) =>
+        results.SelectMany(r => r["UseCases"]!).Select(u => (string)u["GeneratedName"]!);
+
+    [Fact]
+    public async Task WagNamesEachSourcesUseCasesInInputOrder()
+    {
+        var results = await PostWag("MITRE ATT&CK");
+
+        Assert.Equal(["fw01", "dc01"], Stubs.Services.Received.TakeLast(2).Select(l => l.Name));
+        Assert.Equal(["fw01", "dc01"], results.Select(r => (string)r["LogSource"]!["Name"]!));
+        Assert.Equal(
+            [
+                "TA0007-Discovery_firewall-fw01_Port scan:T1046",
+                "TA0010-Exfiltration_firewall-fw01_Denied outbound traffic:T1048",
+                "TA0006-CredentialAccess_windows-dc01_Brute force logon:T1110",
+                "null-null_windows-dc01_Service installed:null",
+            ],
+            Names(results));
+    }
+
+    [Fact]
+    public async Task WagGivesThePlaceholderForAnUnknownFramework()
+    {
+        var names = Names(await PostWag("ISO 27001")).ToList();
+
+        Assert.NotEmpty(names);
+        Assert.All(names, name => Assert.Equal("null-null_null-null_null:null", name));
+    }
+
     [Fact]
     public async Task WagWithoutFrameworkIsRejected()
     {

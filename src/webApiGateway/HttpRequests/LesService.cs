@@ -30,6 +30,7 @@ public class LesService
         {
             Content = new StringContent(json, Encoding.UTF8, "application/json")
         };
+        await httpClient.SendAsync(request);
 
         Logger.LogInformation("Log sources were sent to ms-lesService.");
     }
