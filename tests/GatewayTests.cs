@@ -26,17 +26,16 @@ public class Hosts : IAsyncLifetime
     }
 }
 
-// One class, so the requests that set the process-wide GuiInput.Input never run in parallel.
+// One class, so no other test's request reaches the stand-ins while one reads Received.
 public class GatewayTests(Hosts hosts) : IClassFixture<Hosts>
 {
-    private const string TwoSources = """
-        [{"name": "fw01", "type": "firewall", "additionalInfo": ""},
-         {"name": "dc01", "type": "windows", "additionalInfo": ""}]
-        """;
+    private const string Fw01 = """{"name": "fw01", "type": "firewall", "additionalInfo": ""}""";
+    private const string Dc01 = """{"name": "dc01", "type": "windows", "additionalInfo": ""}""";
+    private const string TwoSources = "[" + Fw01 + ", " + Dc01 + "]";
 
-    private async Task<JToken> PostWag(string framework)
+    private async Task<JToken> PostWag(string framework, string logSources = TwoSources)
     {
-        var body = $$"""{"framework": "{{framework}}", "logSources": {{TwoSources}}}""";
+        var body = $$"""{"framework": "{{framework}}", "logSources": {{logSources}}}""";
         var response = await hosts.Client.PostAsync("/wag", new StringContent(body, Encoding.UTF8, "application/json"));
         response.EnsureSuccessStatusCode();
         return JObject.Parse(await response.Content.ReadAsStringAsync())["Results"]!;
@@ -69,6 +68,20 @@ public class GatewayTests(Hosts hosts) : IClassFixture<Hosts>
 
         Assert.NotEmpty(names);
         Assert.All(names, name => Assert.Equal("null-null_null-null_null:null", name));
+    }
+
+    [Fact]
+    public async Task ConcurrentWagRequestsKeepTheirOwnInput()
+    {
+        var requests = Enumerable.Range(0, 10).SelectMany(_ => new[]
+        {
+            PostWag("MITRE ATT&CK", "[" + Fw01 + "]"),
+            PostWag("NIST CSF", "[" + Dc01 + "]"),
+        });
+        var results = await Task.WhenAll(requests);
+
+        Assert.All(results.Where((_, i) => i % 2 == 0).SelectMany(Names), name => Assert.Matches("^TA.*fw01", name));
+        Assert.All(results.Where((_, i) => i % 2 == 1).SelectMany(Names), name => Assert.Matches("^(PR|DE).*dc01", name));
     }
 
     [Fact]

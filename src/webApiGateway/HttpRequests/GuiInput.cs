@@ -5,8 +5,9 @@ namespace webApiGateway.HttpRequests;
 public class GuiInput
 {
     /// <summary>
-    /// Process-wide static holding the latest request body; downstream steps read Framework and
-    /// LogSources from here.
+    /// The current request's body, kept apart for each request's async flow; downstream steps read
+    /// Framework and LogSources from here.
     /// </summary>
-    public static Data Input { get; set; } = null!;
+    private static readonly AsyncLocal<Data> input = new();
+    public static Data Input { get => input.Value!; set => input.Value = value; }
 }

@@ -34,8 +34,9 @@ public class MappingService
             Content = new StringContent(json, Encoding.UTF8, "application/json")
         };
         
-        // The status code is not checked; whatever body comes back is treated as the query.
+        // An error status throws; otherwise the body is treated as the query.
         var response = await httpClient.SendAsync(request);
+        response.EnsureSuccessStatusCode();
         
         // The body is returned as a plain string, without JSON parsing.
         var query = await response.Content.ReadAsStringAsync();

@@ -25,10 +25,11 @@ public class NamingService
         // case.
         var response = await httpClient.PostAsync(URL, content);
         
-        // A failure is only logged; the body is still read and parsed below.
+        // A failure is logged, then throws.
         if (!response.IsSuccessStatusCode)
         {
             Logger.LogError("Bad response from ms-namingService: " + response);
+            response.EnsureSuccessStatusCode();
         }
 
         var responseContent = await response.Content.ReadAsStringAsync();

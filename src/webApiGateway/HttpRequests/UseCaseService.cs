@@ -31,12 +31,13 @@ public class UseCaseService
         
         using HttpClient httpClient = new HttpClient();
         var response = await httpClient.GetAsync(getURL);
+        response.EnsureSuccessStatusCode();
 
         var responseBody = await response.Content.ReadAsStringAsync();
 
-        // The response is expected to be a JSON array of use cases; an empty body deserializes to
-        // null.
-        useCases = JsonConvert.DeserializeObject<List<UseCase>>(responseBody);
+        // The response is expected to be a JSON array of use cases; an empty body gives an empty
+        // list.
+        useCases = JsonConvert.DeserializeObject<List<UseCase>>(responseBody) ?? useCases;
         
         Logger.LogInformation("Use cases output from ms-useCaseService: " + JsonConvert.SerializeObject(useCases));
         
