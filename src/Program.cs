@@ -8,20 +8,20 @@ internal class Program
 {
     private static void Main(string[] args)
     {
-        var builder1 = WebApplication.CreateBuilder(args);
+        var builder = WebApplication.CreateBuilder(args);
     #region ConfigureServices
-        builder1.Services.AddControllers();
-        builder1.Services.AddEndpointsApiExplorer();
-        builder1.Services.AddSwaggerGen();
+        builder.Services.AddControllers();
+        builder.Services.AddEndpointsApiExplorer();
+        builder.Services.AddSwaggerGen();
         
         // Reads appsettings.json directly from the working directory, separately from the host
         // configuration.
-        var builder = new ConfigurationBuilder()
+        var configBuilder = new ConfigurationBuilder()
             .AddJsonFile("appsettings.json");
-        var config = builder.Build();
+        var config = configBuilder.Build();
         string guiUrl = config.GetValue<string>("EndpointUrls:GUI");
         
-        builder1.Services.AddCors(options =>
+        builder.Services.AddCors(options =>
         {
             options.AddPolicy("GUI", builder =>
             {
@@ -32,7 +32,7 @@ internal class Program
             });
         });
         
-        var app = builder1.Build();
+        var app = builder.Build();
     #endregion
     #region Configure
 
