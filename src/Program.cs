@@ -14,7 +14,7 @@ internal class Program
         builder.Services.AddEndpointsApiExplorer();
         builder.Services.AddSwaggerGen();
         
-        // Reads appsettings.json directly from the working directory, separately from the host
+        // Reads appsettings.json directly from the build output, separately from the host
         // configuration.
         var configBuilder = new ConfigurationBuilder()
             .AddJsonFile("appsettings.json");

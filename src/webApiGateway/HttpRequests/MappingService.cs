@@ -26,7 +26,7 @@ public class MappingService
         var builder = new ConfigurationBuilder()
             .AddJsonFile("appsettings.json");
         var configuration = builder.Build();
-        // The endpoint comes from appsettings.json, which is rebuilt on each call.
+        // The endpoint comes from appsettings.json, which is read again on each call.
         var URL = configuration.GetValue<string>("EndpointUrls:MappingService");
         using HttpClient httpClient = new HttpClient();
         using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, URL)
