@@ -40,7 +40,7 @@ public class NamingService
         {
             // Case-sensitive match against the framework the front end selected; the first match
             // wins.
-            if (framework.Name!.Equals(GuiInput.Input!.Framework))
+            if (framework.Name!.Equals(GuiInput.Input.Framework))
             {
                 Logger.LogInformation("Generated name returned: " + framework.GeneratedName);
                 return framework.GeneratedName!;

@@ -41,6 +41,6 @@ public class UseCaseService
         
         Logger.LogInformation("Use cases output from ms-useCaseService: " + JsonConvert.SerializeObject(useCases));
         
-        return useCases!;
+        return useCases;
     }
 }
